@@ -22,6 +22,13 @@ namespace PdfService
         }
         public void print(string filePath)
         {
+            PdfDocumentView pdfDocumentView = new PdfDocumentView();
+            pdfDocumentView.Load(filePath);
+            bitmap = pdfDocumentView.ExportAsImage(0, pdfDocumentView.PageCount - 1);
+            page = 0;
+            System.Drawing.Printing.PrintDocument printDocument = new System.Drawing.Printing.PrintDocument();
+            printDocument.PrintPage += PrintPage;
+            printDocument.Print();
         }
         string path;
         byte[] outputfile;
