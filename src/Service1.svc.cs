@@ -62,6 +62,7 @@ namespace PdfService
                 stream = new MemoryStream();
 
                 images[i].Save(stream, ImageFormat.Jpeg);
+                stream.Position = 0;
                 System.Drawing.Image returnImage = System.Drawing.Image.FromStream(stream);
 
                 returnImage.Save(Path.GetFullPath(@"C:\Temp") + @"\myImage" + i + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
