@@ -1,10 +1,8 @@
 using System;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using System.ServiceModel;
 using System.ServiceModel.Activation;
 using Syncfusion.Windows.Forms.PdfViewer;
-using System.ServiceModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
