@@ -131,7 +131,6 @@ namespace PdfService
                 destHeight = sourceHeight;
             }
 
-            int empty = 0, empty2 = 0, height2 = 0, width2 = 0;
             //
             // Create resized Image.
             //
@@ -142,8 +141,8 @@ namespace PdfService
             Graphics grPhoto = Graphics.FromImage(bmPhoto);
             grPhoto.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             grPhoto.DrawImage(imgPhoto,
-                new System.Drawing.Rectangle(height2, width2, destWidth, destHeight),
-                         new System.Drawing.Rectangle(empty, empty2, sourceWidth, sourceHeight),
+                new System.Drawing.Rectangle(0, 0, destWidth, destHeight),
+                         new System.Drawing.Rectangle(0, 0, sourceWidth, sourceHeight),
                           GraphicsUnit.Pixel);
 
             grPhoto.Dispose();
