@@ -54,8 +54,7 @@ namespace PdfService
 
 
             Bitmap[] images = pdfDocumentView.ExportAsImage(0, pdfDocumentView.PageCount - 1);
-            int len = images.Length;
-            for (int i = 0; i < len; i++)
+            for (int i = 0; i < images.Length; i++)
             {
                 stream = new MemoryStream();
 
