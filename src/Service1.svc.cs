@@ -101,24 +101,24 @@ namespace PdfService
 
             if (imgPhoto.Height > height)
             {
-                nPercent = (float)height / (float)imgPhoto.Height;
+                nPercent = (float)height / imgPhoto.Height;
                 destWidth = System.Convert.ToInt16(sourceWidth * nPercent);
                 destHeight = System.Convert.ToInt16(sourceHeight * nPercent);
                 if (destWidth > width)
                 {
-                    nPercent = (float)width / (float)imgPhoto.Width;
+                    nPercent = (float)width / imgPhoto.Width;
                     destWidth = System.Convert.ToInt16(sourceWidth * nPercent);
                     destHeight = System.Convert.ToInt16(sourceHeight * nPercent);
                 }
             }
             else if (imgPhoto.Width > width)
             {
-                nPercent = (float)width / (float)imgPhoto.Width;
+                nPercent = (float)width / imgPhoto.Width;
                 destWidth = System.Convert.ToInt16(sourceWidth * nPercent);
                 destHeight = System.Convert.ToInt16(sourceHeight * nPercent);
                 if (destHeight > height)
                 {
-                    nPercent = (float)height / (float)imgPhoto.Height;
+                    nPercent = (float)height / imgPhoto.Height;
                     destWidth = System.Convert.ToInt16(sourceWidth * nPercent);
                     destHeight = System.Convert.ToInt16(sourceHeight * nPercent);
                 }
